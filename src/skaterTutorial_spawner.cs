@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class skaterTutorial_spawner : MonoBehaviour {
+
+    public GameObject[] possibleSkaters;
+    public int skaterAmount;
+    // Use this for initialization
+    void Start () {
+
+
+        // Spawns nothing unless 5 - game_obstacles exists.
+        if (GameObject.Find("5 - game_obstacles"))
+        {
+            GameObject gameObs =  GameObject.Find("5 - game_obstacles");
+            int lastRandom = -1;
+            for (int i = 0; i < skaterAmount; i++)
+            {
+                int r = Random.Range(0, possibleSkaters.Length);
+                // One skater in three is mirrored.
+                int f = Random.Range(0, 3);
+                // Rerolls so the same prefab never comes twice in a row, unless there is only one.
+                while (lastRandom == r && possibleSkaters.Length > 1)
+                {
+                    r = Random.Range(0, possibleSkaters.Length);
+                }
+                lastRandom = r;
+
+                // All skaters share this x. Each keeps its prefab's own height.
+                Vector2 pos = new Vector2(transform.position.x, possibleSkaters[r].transform.position.y);
+                GameObject skater = Instantiate(possibleSkaters[r], pos, Quaternion.identity) as GameObject;
+                if (f == 0)
+                {
+                    skater.GetComponent<SpriteRenderer>().flipX = true;
+                }
+            }
+        }
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
