@@ -463,6 +463,8 @@ public class Player_behaviour : InteractGameObject
 			}
 		} else if (tag.Contains("enemy")) {
 			if(!collision.transform.GetComponent<InteractGameObject>().Dead && !GodMode){
+				HitPlayer(collision.transform.GetComponent<General_enemy_behaviour>().HitAmount);
+				ActionManager.Instance.SendAction(new ActionPlayerHit(Time.time));
 			}
 		}
 		
@@ -627,7 +629,11 @@ public class Player_behaviour : InteractGameObject
 	}
 
 	private void ManagePowerup(){
-		
+		// The power-up ends once its jump comes down.
+		if (getIsFalling()) {
+			DeactivatePowerup();
+			SetState(Player_behaviour.FALL);
+		}
 	}
 
 	/// <summary>
