@@ -464,7 +464,6 @@ public class Player_behaviour : InteractGameObject
 		} else if (tag.Contains("enemy")) {
 			if(!collision.transform.GetComponent<InteractGameObject>().Dead && !GodMode){
 				HitPlayer(collision.transform.GetComponent<General_enemy_behaviour>().HitAmount);
-				ActionManager.Instance.SendAction(new ActionPlayerHit(Time.time));
 			}
 		}
 		
@@ -586,6 +585,7 @@ public class Player_behaviour : InteractGameObject
         {
             hit = true;
             RemoveHealth(hitAmount);
+            ActionManager.Instance.SendAction(new ActionPlayerHit(Time.time));
 			if (health > 0) {
 				blinker.Flashing = true;
 				scoreManager.MultiplierValue = 1;
