@@ -1,0 +1,121 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The level's world: cameras, endless ground, spawners and ScreenEnd; and the host's input.</summary>
+public class WorldTests : GameTest
+{
+    static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
+
+    [Fact]
+    public void TheCameraLeadsRisesZoomsAndItsContainerFollowsUntilTheEnd()
+    {
+        Skating();
+        Run("50");
+        Assert.InRange(At("Main Camera").x - Player.GetX, 2.4f, 2.7f);
+        Assert.InRange(At("camera_container").x - At("Main Camera").x, -0.1f, 0.1f);
+        float rest = At("Main Camera").y;
+        Run("30 Jump", "1", "60");
+        Assert.True(GameObject.Find("Main Camera").GetComponent<camera_behaviour>().FollowTargetOnY);
+        Assert.True(At("Main Camera").y > rest + 1);
+
+        foreach (InteractGameObject body in new InteractGameObject[] { Player, Player.Board })
+            body.transform.position = body.transform.position + new Vector3(0, 8, 0);
+        Run("10");
+        Assert.True(GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize > 5.5f);
+        RunUntil(Player_behaviour.SKATE);
+        Run("30");
+        Assert.True(GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize < 5.2f);
+
+        Level.LevelEnded = true;
+        float x = At("camera_container").x;
+        Run("20");
+        Assert.Equal(x, At("camera_container").x);
+    }
+
+    [Fact]
+    public void GroundAndBuildingsGoOnAndPassedThingsAreRemoved()
+    {
+        Skating();
+        float screenStart = At("ScreenEnd").x;
+        General_enemy_behaviour enemy = Enemy(screenStart + 1 - Player.GetX);
+        GameObject[] passed = {
+            Object.Instantiate(GameObject.Find("cloud"), new Vector3(screenStart + 1, 3, 0), Quaternion.identity),
+            Object.Instantiate(GameObject.Find("tree_spawner").GetComponent<tree_spawner>().subSprites[0], new Vector3(screenStart + 1, 1.5f, 0), Quaternion.identity),
+            Object.Instantiate(GameObject.Find("foreground_spawner").GetComponent<foreground_spawner>().subSprites[0], new Vector3(screenStart + 1, -0.5f, 0), Quaternion.identity) };
+        Run("420");
+        Assert.False(enemy);
+        Assert.DoesNotContain(enemy, Level.Enemies);
+        Assert.All(passed, go => Assert.False(go));
+        Assert.False(GameObject.Find("ground"));
+        Assert.Equal("2 - gameplay", GameObject.Find("ground(Clone)").transform.parent.name);
+        Assert.Equal("3 - background_buildings", GameObject.Find("backBuildings(Clone)").transform.parent.name);
+        Assert.Equal("4 - front_buildings", GameObject.Find("frontBuildings(Clone)").transform.parent.name);
+        Assert.Equal(Player_behaviour.SKATE, State);
+    }
+
+    [Fact]
+    public void SpawnersWorkWhileThePlayerMovesAndEnemiesStopAtTheEnd()
+    {
+        Start(1);
+        Run("400");
+        Assert.Empty(Level.Enemies);
+        Assert.False(GameObject.Find("cloud(Clone)"));
+        Run("1 Jump", "400");
+        Assert.NotEmpty(Level.Enemies);
+        Assert.True(GameObject.Find("cloud(Clone)"));
+        Assert.Contains(Enumerable.Range(0, 4), i => GameObject.Find("tree" + i + "(Clone)"));
+        Assert.Contains(Enumerable.Range(0, 6), i => GameObject.Find("item" + i + "(Clone)"));
+        Player.GodMode = true;
+        Level.LevelEnded = true;
+        int count = Level.Enemies.Count;
+        Run("400");
+        Assert.True(Level.Enemies.Count <= count);
+    }
+
+    [Fact]
+    public void TheTutorialSpawnersMakeTheirsOnlyWhenAsked()
+    {
+        Start(2);
+        Run("1 Jump", "400");
+        Assert.Empty(Level.Enemies);
+        Assert.False(GameObject.FindWithTag("rail"));
+        GameObject.Find("tutorial_railSpawner").GetComponent<tutorial_railSpawner>().SpawnRail();
+        Assert.True(GameObject.FindWithTag("rail"));
+        GameObject.Find("enemy_tutorial_spawner").GetComponent<enemy_tutorial_spawner>().SpawnEnemy();
+        Assert.Single(Level.Enemies);
+        GameObject container = GameObject.Find("camera_container").transform.Find("freeSkateContainer").gameObject;
+        container.SetActive(true);
+        Run("1");
+        Assert.True(GameObject.FindWithTag("skater"));
+    }
+
+    [Fact]
+    public void TheMenuCameraShakesForAThirdOfTheFpsThenGoesBack()
+    {
+        Start(0);
+        main_menu_camera_behaviour camera = GameObject.Find("Main Camera").GetComponent<main_menu_camera_behaviour>();
+        Run("1");
+        Vector3 rest = camera.transform.position;
+        camera.Shaking = true;
+        int frames = 0;
+        while (camera.Shaking && frames < 100) { Run("1"); frames++; }
+        Assert.Equal(50 / 3, frames);
+        Assert.Equal(rest, camera.transform.position);
+    }
+
+    [Fact]
+    public void TheLevelSamplePlaysItsJobsAndTheHostSkipsWhatItCannotRead()
+    {
+        Start(1);
+        Assert.Equal("", Run("# a comment"));
+        Assert.Equal("skipped: x Jump\n", Run("x Jump").Replace("\r", ""));
+        Assert.Equal("skipped: 2 Horizontal=fast\n", Run("2 Horizontal=fast").Replace("\r", ""));
+        Assert.Equal("frame=3 state=0 x=0.0 score=0 health=100 special=0 enemies=0\n", Run("3").Replace("\r", ""));
+        string printed = Run(File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "host", "level.txt")));
+        string[] jobs = { "skate", "doOllie", "doHighOllie", "doKickflip", "doGrind", "actionPlayerHit", "killEnemy", "doMelon", "doSpecial", "specialKill", "actionDie", "levelEnd" };
+        Assert.Equal(jobs.OrderBy(j => j), Actions(printed).Distinct().OrderBy(j => j));
+        Assert.Equal(0, Application.loadedLevel);
+    }
+}
