@@ -51,12 +51,11 @@ public class Game
             line = line.Substring(0, at);
         }
         string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        int frames;
+        int frames = 0;
         var held = new List<string>();
         float horizontal = 0;
         KeyCode key = 0;
         bool pressed = false, read = words.Length > 0 && int.TryParse(words[0], out frames);
-        frames = read ? int.Parse(words[0]) : 0;
         for (int i = 1; read && i < words.Length; i++)
         {
             if (words[i].StartsWith("Horizontal="))
