@@ -51,7 +51,7 @@ public class SoundTests : GameTest
         Assert.False(sound.gameObject.activeSelf);
         SoundManager.Instance.playSound(clip);
         Assert.True(sound.gameObject.activeSelf);
-        Assert.Equal(1, SoundManager.Instance.pool.Count);
+        Assert.Single(SoundManager.Instance.pool);
     }
 
     [Fact]
