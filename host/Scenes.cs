@@ -32,11 +32,10 @@ public static class Scenes
         return go;
     }
 
-    static SpriteRenderer Sprite(GameObject go, string path = null)
+    static void Sprite(GameObject go, string path = null)
     {
         SpriteRenderer spriteRenderer = go.AddComponent<SpriteRenderer>();
         if (path != null) spriteRenderer.sprite = Resources.LoadAll<Sprite>(path)[0];
-        return spriteRenderer;
     }
 
     static AudioClip Sound(string name) { return Resources.Load<AudioClip>("sounds/" + name); }
@@ -50,9 +49,9 @@ public static class Scenes
     }
 
     /// <summary>A segment that ScreenEnd copies ahead when it passes its spawn trigger and removes past its destroy trigger.</summary>
-    static GameObject Segment(string name, string suffix, Transform parent, float y, string tag)
+    static GameObject Segment(string suffix, Transform parent, float y, string tag)
     {
-        GameObject segment = Make(name, 0, y, parent, tag);
+        GameObject segment = Make(suffix, 0, y, parent, tag);
         Box(Make("spawn_trigger_" + suffix, -6, 0, segment.transform, "spawn_trigger_" + suffix), 0.2f, 1, true);
         Make("spawn_location_" + suffix, 20, 0, segment.transform);
         Box(Make("destroy_trigger_" + suffix, 9, 0, segment.transform, "destroy_trigger_" + suffix), 0.2f, 1, true);
@@ -86,9 +85,9 @@ public static class Scenes
         GameObject gameplay = Make("2 - gameplay", 0, 0);
         foreach (string layer in new[] { "1 - clouds", "3 - background_buildings", "4 - front_buildings", "5 - game_obstacles", "6 - foreground" })
             Make(layer, 0, 0);
-        Box(Segment("ground", "ground", gameplay.transform, -0.5f, "ground"), 20, 1);
-        Segment("backBuildings", "backBuildings", GameObject.Find("3 - background_buildings").transform, 3, null);
-        Segment("frontBuildings", "frontBuildings", GameObject.Find("4 - front_buildings").transform, 2.5f, null);
+        Box(Segment("ground", gameplay.transform, -0.5f, "ground"), 20, 1);
+        Segment("backBuildings", GameObject.Find("3 - background_buildings").transform, 3, null);
+        Segment("frontBuildings", GameObject.Find("4 - front_buildings").transform, 2.5f, null);
         Make("UI", 0, 0).AddComponent<ScoreManager>();
         GameObject fps = Make("FPSCounter", 0, 0);
         fps.AddComponent<FPSCounter>();
@@ -144,8 +143,9 @@ public static class Scenes
 
         GameObject shoe = Box(Make("shoe", 60, 1, GameObject.Find("5 - game_obstacles").transform, "pickup_item"), 0.5f, 0.5f, true);
         Sprite(shoe);
-        shoe.AddComponent<PowerupShoe>().particles = Make("shoe_particles", 60, 1);
-        shoe.GetComponent<PowerupShoe>().particles.AddComponent<ParticleSystem>();
+        GameObject particles = Make("shoe_particles", 60, 1);
+        particles.AddComponent<ParticleSystem>();
+        shoe.AddComponent<PowerupShoe>().particles = particles;
 
         Make("enemy_spawner", 12, 0.4f, container).AddComponent<enemy_spawner>();
         GameObject cloud = Box(Make("cloud", -1000, 1000, null, "cloud"), 2, 1, true);
