@@ -160,8 +160,7 @@ namespace UnityEngine
             if (method == null) return;
             try
             {
-                object result = method.Invoke(target, argument == null ? null : new[] { argument });
-                if (result is IEnumerator) StartRoutine((MonoBehaviour)target, (IEnumerator)result);
+                method.Invoke(target, argument == null ? null : new[] { argument });
             }
             catch (TargetInvocationException e)
             {
