@@ -76,6 +76,8 @@ namespace UnityEngine
             for (Type type = from.GetType(); type != typeof(Component); type = type.BaseType)
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    // A readonly field is the component's own state, made anew by its constructor.
+                    if (field.IsInitOnly) continue;
                     object value = field.GetValue(from);
                     Object mapped;
                     if (value is Object && map.TryGetValue((Object)value, out mapped)) value = mapped;
