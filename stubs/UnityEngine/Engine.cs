@@ -31,7 +31,6 @@ namespace UnityEngine
         public static void Start(int index)
         {
             foreach (GameObject go in objects.ToArray()) Remove(go);
-            objects.Clear();
             destroyQueue.Clear();
             routines.Clear();
             Physics2D.Reset();

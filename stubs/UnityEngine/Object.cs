@@ -190,7 +190,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelfValue = value;
-            if (activeInHierarchy) Wake();
+            Wake();
         }
 
         /// <summary>Awake for every component of this active hierarchy that has not had it.</summary>
