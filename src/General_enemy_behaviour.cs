@@ -11,7 +11,7 @@ public class General_enemy_behaviour : InteractGameObject
 	public override void SetState (int newState) {
 		if (newState == Player_behaviour.DIE) {
 			this.Dead = true;
-			GetComponent<Collider2D> ().enabled = false;
+			GetComponent<Collider2D> ().isTrigger = true;
 			this.Animator.Play ("die");
 		}
 	}

@@ -51,10 +51,10 @@ public abstract class InteractGameObject : MonoBehaviour
 	}
 
 	/// <summary>
-	/// While set, this body's collider collides with nothing.
+	/// While set, this body's collider does not collide with the player's board.
 	/// </summary>
 	public void setBoardNoClipping (bool noClipping) {
-		GetComponent<Collider2D> ().enabled = !noClipping;
+		Physics2D.IgnoreCollision (this.levelManager.Player.Board.GetComponent<Collider2D> (), GetComponent<Collider2D> (), noClipping);
 	}
 
 	public bool Dead

@@ -28,6 +28,7 @@ public class PooledSound : MonoBehaviour
 		source = GetComponent<AudioSource> ();
 		source.clip = clip;
 		source.loop = loop;
+		source.volume = 1;
 		source.maxDistance = EasySoundConfig.MAX_PAN_DISTANCE;
 		source.rolloffMode = EasySoundConfig.ROLLOF_FMODE;
 		source.Play ();

@@ -38,7 +38,7 @@ public class PowerTests : GameTest
         PowerupShoe shoe = TakeShoe();
         Enemy(3.5f);
         string printed = Run("1 Jump", "18", "1 Jump", "20");
-        Assert.Equal(new[] { "doOllie", "doKickflip", "killEnemy" }, Actions(printed));
+        Assert.Equal(new[] { "doOllie", "doKickflip", "killEnemy", "skate" }, Actions(printed));
         Assert.Equal(Player_behaviour.POWERUP, State);
         Assert.True(shoe.Activated);
         Assert.True(Player.Rigidbody.velocity.y > 300 * 0.02f);

@@ -54,6 +54,15 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void AKickflipStompedFromAHighOllieLandsOnTheBoard()
+    {
+        Start(1);
+        string printed = Run("1 Jump", "5", "31 Jump", "2", "1 Jump", "150");
+        Assert.DoesNotContain("actionDie", Actions(printed));
+        Assert.Equal(Player_behaviour.SKATE, State);
+    }
+
+    [Fact]
     public void GrindOnTheRailCrouchesOllieesAndFallsOffItsEnd()
     {
         Skating();
@@ -75,7 +84,7 @@ public class RunTests : GameTest
         Skating();
         General_enemy_behaviour enemy = Enemy(3.5f);
         string printed = Run("1 Jump", "18", "1 Jump", "20");
-        Assert.Equal(new[] { "doOllie", "doKickflip", "killEnemy", "doMelon" }, Actions(printed));
+        Assert.Equal(new[] { "doOllie", "doKickflip", "killEnemy", "skate", "doMelon" }, Actions(printed));
         Assert.True(enemy.Dead);
         Assert.Equal(1, Player.SpecialMeterAmount);
     }
@@ -136,6 +145,9 @@ public class RunTests : GameTest
         Assert.Equal(new[] { "levelEnd", "actionDie" }, Actions(Run("50")));
         Assert.Equal(Player_behaviour.TIMEOUT, State);
         Assert.True(Level.LevelEnded);
+        Run("150");
+        Assert.Equal(Player_behaviour.TIMEOUT, State);
+        Assert.Equal(0.1f, Player.GetY, 2); // through its board, resting on the ground
     }
 
     [Fact]

@@ -73,5 +73,7 @@ public class SoundTests : GameTest
         Player.SetState(Player_behaviour.DIE);
         Assert.Null(SoundManager.Instance.BackgroundMusic);
         Assert.False(music.GetComponent<AudioSource>().isPlaying);
+        while (SoundManager.Instance.pool.Contains(music)) SoundManager.Instance.playSound(Resources.Load<AudioClip>("sounds/platform"));
+        Assert.Equal(1f, music.GetComponent<AudioSource>().volume);
     }
 }

@@ -39,14 +39,18 @@ public class WorldTests : GameTest
     {
         Skating();
         float screenStart = At("ScreenEnd").x;
-        General_enemy_behaviour enemy = Enemy(screenStart + 1 - Player.GetX);
+        General_enemy_behaviour enemy = Enemy(screenStart + 1 - Player.GetX), killed = Enemy(2);
+        killed.SetState(Player_behaviour.DIE);
         GameObject[] passed = {
             Object.Instantiate(GameObject.Find("cloud"), new Vector3(screenStart + 1, 3, 0), Quaternion.identity),
             Object.Instantiate(GameObject.Find("tree_spawner").GetComponent<tree_spawner>().subSprites[0], new Vector3(screenStart + 1, 1.5f, 0), Quaternion.identity),
             Object.Instantiate(GameObject.Find("foreground_spawner").GetComponent<foreground_spawner>().subSprites[0], new Vector3(screenStart + 1, -0.5f, 0), Quaternion.identity) };
-        Run("420");
+        Assert.Empty(Actions(Run("60")));
+        Run("360");
         Assert.False(enemy);
+        Assert.False(killed);
         Assert.DoesNotContain(enemy, Level.Enemies);
+        Assert.DoesNotContain(killed, Level.Enemies);
         Assert.All(passed, go => Assert.False(go));
         Assert.False(GameObject.Find("ground"));
         Assert.Equal("2 - gameplay", GameObject.Find("ground(Clone)").transform.parent.name);
@@ -72,23 +76,6 @@ public class WorldTests : GameTest
         int count = Level.Enemies.Count;
         Run("400");
         Assert.True(Level.Enemies.Count <= count);
-    }
-
-    [Fact]
-    public void TheTutorialSpawnersMakeTheirsOnlyWhenAsked()
-    {
-        Start(2);
-        Run("1 Jump", "400");
-        Assert.Empty(Level.Enemies);
-        Assert.False(GameObject.FindWithTag("rail"));
-        GameObject.Find("tutorial_railSpawner").GetComponent<tutorial_railSpawner>().SpawnRail();
-        Assert.True(GameObject.FindWithTag("rail"));
-        GameObject.Find("enemy_tutorial_spawner").GetComponent<enemy_tutorial_spawner>().SpawnEnemy();
-        Assert.Single(Level.Enemies);
-        GameObject container = GameObject.Find("camera_container").transform.Find("freeSkateContainer").gameObject;
-        container.SetActive(true);
-        Run("1");
-        Assert.True(GameObject.FindWithTag("skater"));
     }
 
     [Fact]

@@ -37,13 +37,18 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        string state = "";
+        string state = "", next;
         double since;
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
 
-        public void Play(string stateName)
+        /// <summary>The state changes at the frame's animation update, after Update.</summary>
+        public void Play(string stateName) { next = stateName; }
+
+        internal void Advance()
         {
-            state = stateName;
+            if (next == null) return;
+            state = next;
+            next = null;
             since = Engine.time;
         }
 

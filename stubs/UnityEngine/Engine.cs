@@ -65,6 +65,9 @@ namespace UnityEngine
             foreach (Coroutine routine in routines.ToArray())
                 if (routine.frame < frame && !(routine.wait is WaitForEndOfFrame) && (!(routine.wait is WaitForSeconds) || time >= routine.resumeAt - 1e-6))
                     Resume(routine);
+            foreach (GameObject go in objects.ToArray())
+                foreach (Component c in go.components)
+                    if (c is Animator && go.activeInHierarchy) ((Animator)c).Advance();
             Send("LateUpdate");
             Send("OnGUI");
             foreach (Coroutine routine in routines.ToArray())

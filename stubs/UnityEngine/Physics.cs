@@ -27,11 +27,12 @@ namespace UnityEngine
         internal float Bottom(Vector2 at) { return at.y + offset.y - size.y / 2; }
         internal float Top(Vector2 at) { return at.y + offset.y + size.y / 2; }
 
-        internal bool Overlaps(Collider2D other)
+        /// <summary>Overlapping or touching; with a negative margin, overlapping horizontally only.</summary>
+        internal bool Touches(Collider2D other, float margin = 1e-3f)
         {
             Vector2 a = (Vector2)transform.position + offset, b = (Vector2)other.transform.position + other.offset;
             return System.Math.Abs(a.x - b.x) < (size.x + other.size.x) / 2 - 1e-5f
-                && System.Math.Abs(a.y - b.y) < (size.y + other.size.y) / 2 - 1e-5f;
+                && (margin < 0 || System.Math.Abs(a.y - b.y) <= (size.y + other.size.y) / 2 + margin);
         }
     }
 
@@ -52,7 +53,11 @@ namespace UnityEngine
 
         static long Key(Collider2D a, Collider2D b) { return a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id; }
 
-        public static void IgnoreCollision(Collider2D a, Collider2D b) { ignored.Add(Key(a, b)); }
+        public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore = true)
+        {
+            if (ignore) ignored.Add(Key(a, b));
+            else ignored.Remove(Key(a, b));
+        }
 
         internal static void Reset()
         {
@@ -82,22 +87,7 @@ namespace UnityEngine
                 body.velocity.y -= Gravity * body.gravityScale * dt;
                 if (body.velocity != Vector2.zero) body.transform.position = body.transform.position + (Vector3)(body.velocity * dt);
             }
-            // (2) contacts and their messages
-            var now = new Dictionary<long, Collider2D[]>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
-                {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null)) continue;
-                    long key = Key(a, b);
-                    if (ignored.Contains(key) || !a.Overlaps(b)) continue;
-                    now[key] = new[] { a, b };
-                    Notify(a, b, contacts.ContainsKey(key) ? "Stay" : "Enter");
-                }
-            foreach (var pair in contacts)
-                if (!now.ContainsKey(pair.Key) && pair.Value[0] && pair.Value[1]) Notify(pair.Value[0], pair.Value[1], "Exit");
-            contacts = now;
-            // (3) a body that came down onto a solid collider rests on its top, lowest body first
+            // (2) a body that came down onto or through a solid collider within the step rests on the first top it met, lowest body first
             bodies.Sort((p, q) => p.transform.position.y.CompareTo(q.transform.position.y));
             foreach (Rigidbody2D body in bodies)
             {
@@ -106,10 +96,11 @@ namespace UnityEngine
                 Collider2D best = null;
                 foreach (Collider2D other in colliders)
                 {
-                    if (other.gameObject == body.gameObject || !Live(other) || !other.enabled || other.isTrigger || ignored.Contains(Key(own, other)) || !own.Overlaps(other)) continue;
+                    if (other.gameObject == body.gameObject || !Live(other) || !other.enabled || other.isTrigger || ignored.Contains(Key(own, other)) || !own.Touches(other, -1)) continue;
                     Rigidbody2D otherBody = other.GetComponentInParent<Rigidbody2D>();
                     float moved = otherBody == null ? 0 : otherBody.transform.position.y - otherBody.before.y;
                     if (own.Bottom(body.before) >= other.Top(other.transform.position) - moved - 1e-3f
+                        && own.Bottom(body.transform.position) < other.Top(other.transform.position)
                         && (best == null || other.Top(other.transform.position) > best.Top(best.transform.position)))
                         best = other;
                 }
@@ -120,6 +111,21 @@ namespace UnityEngine
                 Rigidbody2D bestBody = best.GetComponentInParent<Rigidbody2D>();
                 body.velocity.y = bestBody == null ? 0 : bestBody.velocity.y;
             }
+            // (3) contacts, where colliders overlap or touch, and their messages
+            var now = new Dictionary<long, Collider2D[]>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider2D a = colliders[i], b = colliders[j];
+                    if (a.gameObject == b.gameObject || (a.GetComponentInParent<Rigidbody2D>() == null && b.GetComponentInParent<Rigidbody2D>() == null)) continue;
+                    long key = Key(a, b);
+                    if (ignored.Contains(key) || !a.Touches(b)) continue;
+                    now[key] = new[] { a, b };
+                    Notify(a, b, contacts.ContainsKey(key) ? "Stay" : "Enter");
+                }
+            foreach (var pair in contacts)
+                if (!now.ContainsKey(pair.Key) && pair.Value[0] && pair.Value[1]) Notify(pair.Value[0], pair.Value[1], "Exit");
+            contacts = now;
         }
 
         static void Notify(Collider2D a, Collider2D b, string phase)
