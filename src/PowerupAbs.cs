@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A pickup the player holds until a rebound activates it.
 /// </summary>

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PowerupShoe : PowerupAbs
 {
-	public float jumpPower = 450.0f;
+	public float jumpPower = 600.0f;
 
 	protected Player_behaviour player;
 

@@ -38,6 +38,18 @@ public abstract class GameTest
         Run("1 Jump", "2");
     }
 
+    /// <summary>The shoe placed where the player skates through it.</summary>
+    protected PowerupShoe TakeShoe()
+    {
+        Skating();
+        PowerupShoe shoe = GameObject.Find("shoe").GetComponent<PowerupShoe>();
+        shoe.transform.position = new Vector3(Player.GetX + 2, 1, 0);
+        Run("30");
+        Assert.Same(shoe, Player.ActivePowerup);
+        Assert.False(shoe.GetComponent<SpriteRenderer>().enabled);
+        return shoe;
+    }
+
     /// <summary>An enemy as enemy_spawner makes it, dx ahead of the player.</summary>
     protected General_enemy_behaviour Enemy(float dx)
     {

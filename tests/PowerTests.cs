@@ -20,18 +20,6 @@ public class PowerTests : GameTest
         Assert.Equal(new[] { "skate" }, Actions(RunUntil(Player_behaviour.SKATE, 60)));
     }
 
-    /// <summary>The shoe placed where the player skates through it.</summary>
-    PowerupShoe TakeShoe()
-    {
-        Skating();
-        PowerupShoe shoe = GameObject.Find("shoe").GetComponent<PowerupShoe>();
-        shoe.transform.position = new Vector3(Player.GetX + 2, 1, 0);
-        Run("30");
-        Assert.Same(shoe, Player.ActivePowerup);
-        Assert.False(shoe.GetComponent<SpriteRenderer>().enabled);
-        return shoe;
-    }
-
     [Fact]
     public void TheShoeTurnsAReboundIntoAPowerupJumpThatEndsFalling()
     {

@@ -11,22 +11,23 @@ public class WorldTests : GameTest
     [Fact]
     public void TheCameraLeadsRisesZoomsAndItsContainerFollowsUntilTheEnd()
     {
-        Skating();
-        Run("50");
+        TakeShoe();
+        Run("20");
         Assert.InRange(At("Main Camera").x - Player.GetX, 2.4f, 2.7f);
         Assert.InRange(At("camera_container").x - At("Main Camera").x, -0.1f, 0.1f);
         float rest = At("Main Camera").y;
-        Run("30 Jump", "1", "60");
+        Camera camera = GameObject.Find("Main Camera").GetComponent<Camera>();
+        Enemy(3.5f);
+        Run("1 Jump", "18", "1 Jump");
+        RunUntil(Player_behaviour.POWERUP);
+        while (Player.GetY < 7.5f && Player.Rigidbody.velocity.y > 0) Run("1");
+        Run("10");
         Assert.True(GameObject.Find("Main Camera").GetComponent<camera_behaviour>().FollowTargetOnY);
         Assert.True(At("Main Camera").y > rest + 1);
-
-        foreach (InteractGameObject body in new InteractGameObject[] { Player, Player.Board })
-            body.transform.position = body.transform.position + new Vector3(0, 8, 0);
-        Run("10");
-        Assert.True(GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize > 5.5f);
+        Assert.True(camera.orthographicSize > 5.5f);
         RunUntil(Player_behaviour.SKATE);
         Run("30");
-        Assert.True(GameObject.Find("Main Camera").GetComponent<Camera>().orthographicSize < 5.2f);
+        Assert.Equal(5f, camera.orthographicSize, 3);
 
         Level.LevelEnded = true;
         float x = At("camera_container").x;

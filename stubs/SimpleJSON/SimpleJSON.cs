@@ -40,14 +40,7 @@ namespace SimpleJSON
 
         public int Count
         {
-            get
-            {
-                if (element.ValueKind == JsonValueKind.Array) return element.GetArrayLength();
-                int count = 0;
-                if (element.ValueKind == JsonValueKind.Object)
-                    foreach (var property in element.EnumerateObject()) count++;
-                return count;
-            }
+            get { return element.ValueKind == JsonValueKind.Array ? element.GetArrayLength() : 0; }
         }
 
         public JSONArray AsArray { get { return this as JSONArray; } }

@@ -7,14 +7,13 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float rotation;
-        public float mass = 1;
         public float gravityScale = 1;
         internal Vector3 before;
 
         /// <summary>A force over one fixed step.</summary>
         public void AddForce(Vector2 force)
         {
-            velocity = velocity + force / mass * Time.deltaTime;
+            velocity = velocity + force * Time.deltaTime;
         }
     }
 

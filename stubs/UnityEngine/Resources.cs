@@ -34,7 +34,7 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
-        /// <summary>Each file in that folder, or the one file at that path.</summary>
+        /// <summary>Each file in that folder.</summary>
         public static T[] LoadAll<T>(string path) where T : Object
         {
             var found = new List<T>();
@@ -46,7 +46,6 @@ namespace UnityEngine
                 foreach (string file in files)
                     if (LoadFile(file) is T) found.Add((T)LoadFile(file));
             }
-            else if (Load(path) is T) found.Add((T)Load(path));
             return found.ToArray();
         }
 
@@ -58,7 +57,6 @@ namespace UnityEngine
             switch (Path.GetExtension(file))
             {
                 case ".json":
-                case ".txt":
                     asset = new TextAsset { name = name, text = File.ReadAllText(file) };
                     break;
                 case ".wav":
