@@ -26,12 +26,16 @@ namespace UnityEngine
         internal float Bottom(Vector2 at) { return at.y + offset.y - size.y / 2; }
         internal float Top(Vector2 at) { return at.y + offset.y + size.y / 2; }
 
-        /// <summary>Overlapping or touching; with a negative margin, overlapping horizontally only.</summary>
-        internal bool Touches(Collider2D other, float margin = 1e-3f)
+        internal bool OverlapsAcross(Collider2D other)
         {
-            Vector2 a = (Vector2)transform.position + offset, b = (Vector2)other.transform.position + other.offset;
-            return System.Math.Abs(a.x - b.x) < (size.x + other.size.x) / 2 - 1e-5f
-                && (margin < 0 || System.Math.Abs(a.y - b.y) <= (size.y + other.size.y) / 2 + margin);
+            return System.Math.Abs(transform.position.x + offset.x - other.transform.position.x - other.offset.x) < (size.x + other.size.x) / 2 - 1e-5f;
+        }
+
+        /// <summary>Overlapping or touching.</summary>
+        internal bool Touches(Collider2D other)
+        {
+            return OverlapsAcross(other)
+                && System.Math.Abs(transform.position.y + offset.y - other.transform.position.y - other.offset.y) <= (size.y + other.size.y) / 2 + 1e-3f;
         }
     }
 
@@ -64,8 +68,6 @@ namespace UnityEngine
             contacts.Clear();
         }
 
-        static bool Live(Component c) { return c && c.gameObject.activeInHierarchy; }
-
         internal static void Step(float dt)
         {
             var bodies = new List<Rigidbody2D>();
@@ -91,11 +93,11 @@ namespace UnityEngine
             foreach (Rigidbody2D body in bodies)
             {
                 Collider2D own = body.GetComponent<Collider2D>();
-                if (!Live(body) || own == null || !own.enabled || own.isTrigger) continue;
+                if (own == null || !own.enabled || own.isTrigger) continue;
                 Collider2D best = null;
                 foreach (Collider2D other in colliders)
                 {
-                    if (other.gameObject == body.gameObject || !Live(other) || !other.enabled || other.isTrigger || ignored.Contains(Key(own, other)) || !own.Touches(other, -1)) continue;
+                    if (other.gameObject == body.gameObject || other.isTrigger || ignored.Contains(Key(own, other)) || !own.OverlapsAcross(other)) continue;
                     Rigidbody2D otherBody = other.GetComponentInParent<Rigidbody2D>();
                     float moved = otherBody == null ? 0 : otherBody.transform.position.y - otherBody.before.y;
                     if (own.Bottom(body.before) >= other.Top(other.transform.position) - moved - 1e-3f
