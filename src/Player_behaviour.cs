@@ -176,7 +176,7 @@ public class Player_behaviour : InteractGameObject
 		if (this.LevelManager.LevelBegun && !this.LevelManager.LevelEnded) {
 			// A press crouches from skating, kickflips while airborne, and rail-crouches while
 			// grinding. Releasing the button launches the ollie.
-			if (Input.GetButtonDown ("Jump") || Input.GetMouseButtonDown(0) && canOllie) {
+			if ((Input.GetButtonDown ("Jump") || Input.GetMouseButtonDown(0)) && canOllie) {
 				if (currentState == Player_behaviour.SKATE && !onAir) {
 					SetState(Player_behaviour.CROUCH);
 				}

@@ -22,6 +22,10 @@ public class RunTests : GameTest
     public void OllieCrouchesJumpsOnReleaseFallsAndLandsOnItsBoard()
     {
         Skating();
+        Player.CanOllie = false;
+        Run("1 Jump", "1");
+        Assert.Equal(Player_behaviour.SKATE, State);
+        Player.CanOllie = true;
         Run("1 Jump");
         Assert.Equal(Player_behaviour.CROUCH, State);
         Assert.Equal(new[] { "doOllie" }, Actions(Run("1")));
