@@ -188,7 +188,8 @@ public static class Scenes
         skaters.skaterAmount = 3;
         skaters.possibleSkaters = new[] { Template("skater0", "skater", 0.8f, 0.6f, 1.6f), Template("skater1", "skater", 0.8f, 0.6f, 1.6f) };
 
-        Player_behaviour player = GameObject.Find("LevelManager").GetComponent<LevelManager>().Player;
+        LevelManager levelManager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
+        Player_behaviour player = levelManager.Player;
         GameObject manager = Make("TutorialManager", 0, 0);
         System.Type[] types = { typeof(DoOllie), typeof(DoHighOllie), typeof(DoKickflip), typeof(DoGrind), typeof(KillEnemy), typeof(DoSpecial), typeof(FreeSkate), typeof(TutorialEnd) };
         var steps = new TutorialStepAbstract[types.Length];
@@ -208,6 +209,6 @@ public static class Scenes
         ((KillEnemy)steps[4]).scoreCountPanel = panels[2];
         ((FreeSkate)steps[6]).freeSkateContainer = freeSkate;
         ((FreeSkate)steps[6]).obstaclesLayer = GameObject.Find("5 - game_obstacles");
-        manager.AddComponent<TutorialManager>().levelManager = GameObject.Find("LevelManager").GetComponent<LevelManager>();
+        manager.AddComponent<TutorialManager>().levelManager = levelManager;
     }
 }

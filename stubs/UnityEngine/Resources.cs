@@ -44,7 +44,10 @@ namespace UnityEngine
                 string[] files = Directory.GetFiles(folder);
                 Array.Sort(files, StringComparer.Ordinal);
                 foreach (string file in files)
-                    if (LoadFile(file) is T) found.Add((T)LoadFile(file));
+                {
+                    T asset = LoadFile(file) as T;
+                    if (asset != null) found.Add(asset);
+                }
             }
             return found.ToArray();
         }
