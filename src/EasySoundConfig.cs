@@ -5,6 +5,6 @@ public class EasySoundConfig  {
 	/// Static and writable, so a change applies to every reader at once.
 	/// </summary>
 	public static float MAX_PAN_DISTANCE = 5f;
-	public static AudioRolloffMode ROLLOF_FMODE = AudioRolloffMode.Linear;
+	public static AudioRolloffMode ROLLOFF_MODE = AudioRolloffMode.Linear;
 	
 }

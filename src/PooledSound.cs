@@ -30,7 +30,7 @@ public class PooledSound : MonoBehaviour
 		source.loop = loop;
 		source.volume = 1;
 		source.maxDistance = EasySoundConfig.MAX_PAN_DISTANCE;
-		source.rolloffMode = EasySoundConfig.ROLLOF_FMODE;
+		source.rolloffMode = EasySoundConfig.ROLLOFF_MODE;
 		source.Play ();
 		inUse = true;
 	}
