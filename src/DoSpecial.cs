@@ -31,8 +31,8 @@ public class DoSpecial : TutorialStepAbstract {
        missionTextCompleteKey = (string) ConfigManager.Instance.GetText((string)textsKeys["text"]+selected);
 
        StartCoroutine(SpawnEnemy());
-       // Starts the step with 5 special so the move can be tried at once.
-       player.AddRemoveSpecial(5);
+       // Starts the step with a full meter so the move can be tried at once.
+       player.AddRemoveSpecial(Player_behaviour.MAX_AMOUNT_SPECIAL);
     }
 
     public override void ShowBButtonAnim()
@@ -46,9 +46,9 @@ public class DoSpecial : TutorialStepAbstract {
     {
         base.OnActionReceived(action);
         Debug.Log(action.GetActionName());
-        // Every received action adds 5 special again, so a failed attempt never leaves the player
+        // Every received action fills the meter again, so a failed attempt never leaves the player
         // without special.
-        player.AddRemoveSpecial(5);
+        player.AddRemoveSpecial(Player_behaviour.MAX_AMOUNT_SPECIAL);
     }
 
     protected override IEnumerator SpawnEnemy()

@@ -589,7 +589,7 @@ public class Player_behaviour : InteractGameObject
 			if (health > 0) {
 				blinker.Flashing = true;
 				scoreManager.MultiplierValue = 1;
-				StartCoroutine (StartHitPlayer (2.0f));
+				StartCoroutine (StartHitPlayer (MAX_HIT_TIMER));
                 SoundManager.Instance.playSound(hitSound);
 			} else {
 				SetState(Player_behaviour.DIE);

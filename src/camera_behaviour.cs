@@ -145,9 +145,9 @@ public class camera_behaviour : MonoBehaviour {
             {
                 float thresholdFinalLimit = groundedCameraPos.y;
 
-                // Player state 0 pins the camera to the resting height at once. Other states ease
+                // IDLE pins the camera to the resting height at once. Other states ease
                 // back by 0.25 units per step.
-                if (_player.GetState() == 0)
+                if (_player.GetState() == Player_behaviour.IDLE)
                 {
                     transform.position = new Vector3(x + _horizontal_x_offset, thresholdFinalLimit, transform.position.z);              
                 }

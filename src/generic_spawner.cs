@@ -20,8 +20,8 @@ public abstract class generic_spawner : MonoBehaviour
     }
 		
 	protected virtual void Update () {
-        // Player states 0 and 6 pause the timer.
-        if (LevelManager.Player.GetState() != 0 && LevelManager.Player.GetState() != 6)
+        // IDLE and DIE pause the timer.
+        if (LevelManager.Player.GetState() != Player_behaviour.IDLE && LevelManager.Player.GetState() != Player_behaviour.DIE)
         {
             timer += 1;
             // For example, spawnMax 4 gives a spawn every 120 frames. A value of zero or less
