@@ -27,8 +27,8 @@ public class DoSpecial : TutorialStepAbstract {
        OnReset();
        // The mission and completion texts use the key plus the suffix, so each character needs its
        // own entries.
-       missionTextTitle = (string) ConfigManager.Instance.GetText((string)textsKeys["mission"]+selected);
-       missionTextCompleteKey = (string) ConfigManager.Instance.GetText((string)textsKeys["text"]+selected);
+       missionTextTitle = ConfigManager.Instance.GetText((string)textsKeys["mission"]+selected);
+       missionTextCompleteKey = ConfigManager.Instance.GetText((string)textsKeys["text"]+selected);
 
        StartCoroutine(SpawnEnemy());
        // Starts the step with a full meter so the move can be tried at once.

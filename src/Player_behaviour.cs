@@ -201,7 +201,6 @@ public class Player_behaviour : InteractGameObject
 
 			// The charge grows once per rendered frame, not per physics step.
 			if (currentState == Player_behaviour.CROUCH || currentState == Player_behaviour.CROUCH_RAIL_ANGLE || currentState == Player_behaviour.GRIND_CROUCH) {
-				crouchTime += 3;
 				crouchTime = 0;
 				ollieForce += 0.05f;
 				if (ollieForce >= MAX_OLLIE_FORCE) {
@@ -302,7 +301,7 @@ public class Player_behaviour : InteractGameObject
                 this.Animator.CrossFade("die_land", transitionDuration);
 			    if (!deadStop)
                 {
-                    GameObject go = Instantiate(bloodParticles, this.bloodEmitter.position, this.transform.rotation) as GameObject;
+                    GameObject go = Instantiate(bloodParticles, this.bloodEmitter.position, this.transform.rotation);
 					this.SetFloorPlaneForParticlesEmmited (go);
 
 					deadStop = true;
@@ -646,12 +645,7 @@ public class Player_behaviour : InteractGameObject
 			boardMax = 1.5f;
 		}
 
-		bool toReturn = false;
-		if (distance > boardMax) {
-			toReturn = true;
-		}
-
-		return toReturn;
+		return distance > boardMax;
 	}
 
 	/// <summary>

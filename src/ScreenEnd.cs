@@ -31,7 +31,7 @@ public class ScreenEnd : MonoBehaviour {
 			// segment is cloned there, so the copy carries its own triggers and the ground keeps
 			// repeating.
 			Transform copiedGameObject = thisGameObject.transform.parent.Find("spawn_location_ground");
-			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity) as GameObject;
+			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity);
 			newCopy.transform.SetParent (levelManager.GameplayLayer.transform);
 		}
 
@@ -40,7 +40,7 @@ public class ScreenEnd : MonoBehaviour {
 			// Looked up by name on every trigger. Copies are placed inside this layer container.
 			Transform theCopiedObjectsContainer = GameObject.Find("3 - background_buildings").transform;
 			Transform copiedGameObject = thisGameObject.transform.parent.Find("spawn_location_backBuildings");
-			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity) as GameObject;
+			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity);
 			newCopy.transform.SetParent (theCopiedObjectsContainer);
 		}
 
@@ -48,7 +48,7 @@ public class ScreenEnd : MonoBehaviour {
 		{
 			Transform theCopiedObjectsContainer = GameObject.Find("4 - front_buildings").transform;
 			Transform copiedGameObject = thisGameObject.transform.parent.Find("spawn_location_frontBuildings");
-			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity) as GameObject;
+			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity);
 			newCopy.transform.SetParent (theCopiedObjectsContainer);
 		}
 

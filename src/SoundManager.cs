@@ -22,7 +22,7 @@ public class SoundManager : MonoBehaviour
 			{
                 // The prefab must exist at this Resources path and must carry a SoundManager
                 // component. Otherwise the next lines fail.
-                var obj = ((GameObject)Instantiate(Resources.Load("prefabs/managers/SoundManager"))) as GameObject;
+                var obj = (GameObject)Instantiate(Resources.Load("prefabs/managers/SoundManager"));
 				instance = obj.GetComponent<SoundManager>();
 				instance.name = "SoundManager";
 				DontDestroyOnLoad(obj);

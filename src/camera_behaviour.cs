@@ -133,8 +133,8 @@ public class camera_behaviour : MonoBehaviour {
 				// offset and the player's y.
 				if (Mathf.Abs (_player.transform.position.y - transform.position.y) >= 0.5f)
                 {
-                    Vector3 advancedPosition = Vector3.MoveTowards(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(transform.position.x, y, transform.position.z), maxDistanceDelta);
-					transform.position = Vector3.SmoothDamp(advancedPosition, new Vector3(advancedPosition.x, advancedPosition.y, advancedPosition.z), ref currentVelocity, damping);
+                    Vector3 advancedPosition = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, y, transform.position.z), maxDistanceDelta);
+					transform.position = Vector3.SmoothDamp(advancedPosition, advancedPosition, ref currentVelocity, damping);
                 }
                 else
                 {                                                            
@@ -154,8 +154,8 @@ public class camera_behaviour : MonoBehaviour {
                 else
                 {
 
-                    Vector3 advancedPosition = Vector3.MoveTowards(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(x + _horizontal_x_offset, thresholdFinalLimit, transform.position.z), maxDistanceDelta);                    
-                    transform.position = Vector3.SmoothDamp(advancedPosition, new Vector3(advancedPosition.x, advancedPosition.y, advancedPosition.z), ref currentVelocity, damping);
+                    Vector3 advancedPosition = Vector3.MoveTowards(transform.position, new Vector3(x + _horizontal_x_offset, thresholdFinalLimit, transform.position.z), maxDistanceDelta);                    
+                    transform.position = Vector3.SmoothDamp(advancedPosition, advancedPosition, ref currentVelocity, damping);
                 }
 
 

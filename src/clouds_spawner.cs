@@ -31,7 +31,7 @@ public class clouds_spawner : generic_spawner
             cloud.GetComponent<SpriteRenderer>().sprite = subSprites[randomSprite];
 
             Vector3 factoryPosition = new Vector3(transform.position.x, transform.position.y + RandomHeight, transform.position.z);
-            GameObject cloudCopy = Instantiate(cloud, factoryPosition, Quaternion.identity) as GameObject;
+            GameObject cloudCopy = Instantiate(cloud, factoryPosition, Quaternion.identity);
 
             // Two batches in three go to the clouds layer. The rest go to the foreground.
             if (layerChoice > 0)

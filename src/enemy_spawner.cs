@@ -50,8 +50,7 @@ public class enemy_spawner : generic_spawner {
 
 			General_enemy_behaviour genEnemy = enemy.GetComponent<General_enemy_behaviour> ();
 
-			Vector3 factoryPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-			General_enemy_behaviour enemyCopy = Instantiate (genEnemy, factoryPosition, Quaternion.identity) as General_enemy_behaviour;
+			General_enemy_behaviour enemyCopy = Instantiate (genEnemy, transform.position, Quaternion.identity);
 
 			LevelManager.AddEnemy (enemyCopy);
 		} 
@@ -62,7 +61,7 @@ public class enemy_spawner : generic_spawner {
 		RandomHeight = UnityEngine.Random.Range (0, 5);
 		GameObject daBoard = GameObject.FindWithTag ("enemy_board");
 		Vector3 factoryPosition = new Vector3(transform.position.x, transform.position.y + RandomHeight, transform.position.z);
-		GameObject boardCopy = Instantiate(daBoard, factoryPosition, Quaternion.identity) as GameObject;
+		GameObject boardCopy = Instantiate(daBoard, factoryPosition, Quaternion.identity);
 		
 		int rot = UnityEngine.Random.Range (0, 2);
 		if (rot == 1) {

@@ -22,8 +22,7 @@ public class foreground_spawner : generic_spawner
 
         GameObject theObject = subSprites[randomSprite];
 
-        Vector3 factoryPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        GameObject theObjectCopy = Instantiate(theObject, factoryPosition, Quaternion.identity) as GameObject;
+        Instantiate(theObject, transform.position, Quaternion.identity);
 
 	}
 }

@@ -11,7 +11,6 @@ public class skaterTutorial_spawner : MonoBehaviour {
         // Spawns nothing unless 5 - game_obstacles exists.
         if (GameObject.Find("5 - game_obstacles"))
         {
-            GameObject gameObs =  GameObject.Find("5 - game_obstacles");
             int lastRandom = -1;
             for (int i = 0; i < skaterAmount; i++)
             {
@@ -27,7 +26,7 @@ public class skaterTutorial_spawner : MonoBehaviour {
 
                 // All skaters share this x. Each keeps its prefab's own height.
                 Vector2 pos = new Vector2(transform.position.x, possibleSkaters[r].transform.position.y);
-                GameObject skater = Instantiate(possibleSkaters[r], pos, Quaternion.identity) as GameObject;
+                GameObject skater = Instantiate(possibleSkaters[r], pos, Quaternion.identity);
                 if (f == 0)
                 {
                     skater.GetComponent<SpriteRenderer>().flipX = true;

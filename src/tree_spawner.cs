@@ -18,8 +18,7 @@ public class tree_spawner : generic_spawner
 
         GameObject tree = subSprites[randomSprite];
 
-        Vector3 factoryPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        GameObject treeCopy = Instantiate(tree, factoryPosition, Quaternion.identity) as GameObject;
+        Instantiate(tree, transform.position, Quaternion.identity);
 
     }
 }

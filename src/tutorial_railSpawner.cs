@@ -22,9 +22,7 @@ public class tutorial_railSpawner : generic_spawner
         // Picks from the first two entries only.
         GameObject obj = subSprites[Random.Range(0,2)];
 
-        Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-
-        GameObject objectCopy = Instantiate(obj, pos, Quaternion.identity) as GameObject;
+        Instantiate(obj, transform.position, Quaternion.identity);
     }
 
     public void SpawnRail() {
