@@ -30,8 +30,8 @@ public class ScreenEnd : MonoBehaviour {
 			// The trigger's parent must have a child named spawn_location_ground. The whole parent
 			// segment is cloned there, so the copy carries its own triggers and the ground keeps
 			// repeating.
-			Transform copiedGameObject = thisGameObject.transform.parent.Find("spawn_location_ground");
-			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity);
+			Transform spawnLocation = thisGameObject.transform.parent.Find("spawn_location_ground");
+			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, spawnLocation.position, Quaternion.identity);
 			newCopy.transform.SetParent (levelManager.GameplayLayer.transform);
 		}
 
@@ -39,16 +39,16 @@ public class ScreenEnd : MonoBehaviour {
 		{
 			// Looked up by name on every trigger. Copies are placed inside this layer container.
 			Transform theCopiedObjectsContainer = GameObject.Find("3 - background_buildings").transform;
-			Transform copiedGameObject = thisGameObject.transform.parent.Find("spawn_location_backBuildings");
-			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity);
+			Transform spawnLocation = thisGameObject.transform.parent.Find("spawn_location_backBuildings");
+			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, spawnLocation.position, Quaternion.identity);
 			newCopy.transform.SetParent (theCopiedObjectsContainer);
 		}
 
 		if( tag == ("spawn_trigger_frontBuildings"))
 		{
 			Transform theCopiedObjectsContainer = GameObject.Find("4 - front_buildings").transform;
-			Transform copiedGameObject = thisGameObject.transform.parent.Find("spawn_location_frontBuildings");
-			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, copiedGameObject.position, Quaternion.identity);
+			Transform spawnLocation = thisGameObject.transform.parent.Find("spawn_location_frontBuildings");
+			GameObject newCopy = Instantiate(thisGameObject.transform.parent.gameObject, spawnLocation.position, Quaternion.identity);
 			newCopy.transform.SetParent (theCopiedObjectsContainer);
 		}
 

@@ -29,8 +29,8 @@ public class TutorialManager : MonoBehaviour {
         // every step's Start has filled its actions before the first OnInit.
         StartCoroutine(DelayStart());
         this.tutorialKeyTexts =  JSONLoader.LoadResourceTextfile("json/tutorial");
-        var N = JSON.Parse(this.tutorialKeyTexts);
-        this.tutorialNodesText = N["steps"].AsArray;
+        var tutorialJson = JSON.Parse(this.tutorialKeyTexts);
+        this.tutorialNodesText = tutorialJson["steps"].AsArray;
         
         //avoid level end
         levelManager.LevelBegun = true;

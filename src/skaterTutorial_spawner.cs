@@ -14,20 +14,20 @@ public class skaterTutorial_spawner : MonoBehaviour {
             int lastRandom = -1;
             for (int i = 0; i < skaterAmount; i++)
             {
-                int r = Random.Range(0, possibleSkaters.Length);
+                int skaterIndex = Random.Range(0, possibleSkaters.Length);
                 // One skater in three is mirrored.
-                int f = Random.Range(0, 3);
+                int mirrorRoll = Random.Range(0, 3);
                 // Rerolls so the same prefab never comes twice in a row, unless there is only one.
-                while (lastRandom == r && possibleSkaters.Length > 1)
+                while (lastRandom == skaterIndex && possibleSkaters.Length > 1)
                 {
-                    r = Random.Range(0, possibleSkaters.Length);
+                    skaterIndex = Random.Range(0, possibleSkaters.Length);
                 }
-                lastRandom = r;
+                lastRandom = skaterIndex;
 
                 // All skaters share this x. Each keeps its prefab's own height.
-                Vector2 pos = new Vector2(transform.position.x, possibleSkaters[r].transform.position.y);
-                GameObject skater = Instantiate(possibleSkaters[r], pos, Quaternion.identity);
-                if (f == 0)
+                Vector2 pos = new Vector2(transform.position.x, possibleSkaters[skaterIndex].transform.position.y);
+                GameObject skater = Instantiate(possibleSkaters[skaterIndex], pos, Quaternion.identity);
+                if (mirrorRoll == 0)
                 {
                     skater.GetComponent<SpriteRenderer>().flipX = true;
                 }
